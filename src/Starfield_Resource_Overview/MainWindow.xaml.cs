@@ -75,10 +75,9 @@ namespace PlanetElementDataGrid
             }
 
             /// <summary>
-            /// string.Join treats a null list as an error, so this property throws if Resources is
-            /// null.
+            /// A null Resources list is joined as an empty string.
             /// </summary>
-            public string ResourcesAsString { get { return string.Join(", ", Resources); } }
+            public string ResourcesAsString { get { return string.Join(", ", Resources ?? new List<string>()); } }
         }
 
         public enum StateType
@@ -272,14 +271,14 @@ namespace PlanetElementDataGrid
         List<Planet> planets = new List<Planet>();
         /// <summary>
         /// Keys are display names, including the trailing space after "Aluminium ", and values are
-        /// symbols. Lookups against this dictionary are exact string matches.
+        /// symbols. Lookups against this dictionary ignore case.
         /// </summary>
-        Dictionary<string, string> conversionDictionary = new Dictionary<string, string>
+        Dictionary<string, string> conversionDictionary = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "Aldumite", "Ad" },
             { "Alkanes", "HnCn" },
 
-            { "Aluminium ", "AI" },
+            { "Aluminium ", "Al" },
             { "Antimony", "Sb" },
             { "Argon", "Ar" },
             { "Benzene", "CsHn" },
@@ -378,8 +377,8 @@ namespace PlanetElementDataGrid
                 // is re-evaluated each time the grid enumerates it.
                 planetDataGrid.ItemsSource = planets.Where(planet =>
                     filterTokens.All(token =>
-                        planet.Resources.Any(symbol =>
-                            symbol.ToLower().Contains(token)) ||
+                        (planet.Resources != null && planet.Resources.Any(symbol =>
+                            symbol.ToLower().Contains(token))) ||
                         (planet.ResourceList != null && planet.ResourceList.Any(resource =>
                         {
                             bool isSymbolMatch = resource.symbol.Equals(token, StringComparison.OrdinalIgnoreCase);
@@ -387,10 +386,7 @@ namespace PlanetElementDataGrid
                             // Short tokens therefore do not match long names by substring: "ne"
                             // does not match "Neon" by name, but "neon" does.
                             bool isNameMatch = resource.name.ToLower().Contains(token) && token.Length > 3;
-                            // The token is already lower-cased, while the dictionary keys are
-                            // capitalised and the dictionary uses the default comparer, which is
-                            // case-sensitive. So this lookup only succeeds for a key that is all
-                            // lower case.
+                            // The token is lower-cased, so the dictionary compares keys ignoring case.
                             bool isNameAliasMatch = conversionDictionary.TryGetValue(token, out string symbol) && resource.symbol.Equals(symbol, StringComparison.OrdinalIgnoreCase);
 
                             return isSymbolMatch || isNameMatch || isNameAliasMatch;

@@ -190,13 +190,13 @@ namespace PlanetElementDataGrid
                 }
             }
 
-            public Resource(string Name, string Symbol, StateType StateType, ResourceType ResourceType, OccurrenceType OccurrenceType, string foregroundColor, string backgroundColor)
+            public Resource(string name, string symbol, StateType stateType, ResourceType resourceType, OccurrenceType occurrenceType, string foregroundColor, string backgroundColor)
             {
-                this.name = Name;
-                this.symbol = Symbol;
-                this.stateType = StateType;
-                this.resourceType = ResourceType;
-                this.occurrenceType = OccurrenceType;
+                this.name = name;
+                this.symbol = symbol;
+                this.stateType = stateType;
+                this.resourceType = resourceType;
+                this.occurrenceType = occurrenceType;
                 this.foregroundColor = foregroundColor;
                 this.backgroundColor = backgroundColor;
             }

@@ -336,8 +336,8 @@ namespace PlanetElementDataGrid
             this.InitializeComponent();
 
             // These values override the Height and Width set on the Window in XAML.
-            this.Width = 800; // Set your desired initial width
-            this.Height = 600; // Set your desired initial height
+            this.Width = 800;
+            this.Height = 600;
             this.MinWidth = 550;
             this.MinHeight = 400;
 
